@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace BRIROVIA.Install
+{
+    public class ucClient : UserControl
+    {
+    }
+}
