@@ -54,7 +54,7 @@ namespace BRIROVIA.Install
             else
             {
                 Computer cp = new Computer();
-                string fileName = saveFilePath.Substring(saveFilePath.LastIndexOf(@"\") + 1);
+                string fileName = Path.GetFileName(saveFilePath);
 
                 cp.FileSystem.RenameFile(saveFilePathTmp, fileName);   //修改文件名称
             }
