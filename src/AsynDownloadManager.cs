@@ -25,18 +25,22 @@ namespace BRIROVIA.Install
                 wc.DownloadFileCompleted += new AsyncCompletedEventHandler(wc_DownloadFileCompleted);
             }
 
-            this.ucClient = uc;
+            if (!wc.IsBusy)//下载中则不改目标
+            {
+                this.ucClient = uc;
 
-            this.saveFilePath = savePath;
-            this.saveFilePathTmp = savePath + ".tmp";
+                this.saveFilePath = savePath;
+                this.saveFilePathTmp = savePath + ".tmp";
+            }
 
             if (string.IsNullOrEmpty(strFileUrl)) { strFileUrl = "http://www"; }
             try
             {
                 wc.DownloadFileAsync(new Uri(strFileUrl), saveFilePathTmp);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                if (DownloadFileCompleted != null) { this.DownloadFileCompleted(uc, new AsyncCompletedEventArgs(ex, false, null)); }
             }
         }
 
@@ -55,6 +59,7 @@ namespace BRIROVIA.Install
             {
                 Computer cp = new Computer();
                 string fileName = Path.GetFileName(saveFilePath);
+                if (File.Exists(saveFilePath)) { File.Delete(saveFilePath); }//覆盖旧文件
 
                 cp.FileSystem.RenameFile(saveFilePathTmp, fileName);   //修改文件名称
             }
