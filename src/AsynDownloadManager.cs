@@ -57,11 +57,10 @@ namespace BRIROVIA.Install
             }
             else
             {
-                Computer cp = new Computer();
                 string fileName = Path.GetFileName(saveFilePath);
                 if (File.Exists(saveFilePath)) { File.Delete(saveFilePath); }//覆盖旧文件
 
-                cp.FileSystem.RenameFile(saveFilePathTmp, fileName);   //修改文件名称
+                new Computer().FileSystem.RenameFile(saveFilePathTmp, fileName);   //修改文件名称
             }
 
             if (DownloadFileCompleted != null) { this.DownloadFileCompleted(this.ucClient, e); }
